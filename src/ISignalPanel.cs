@@ -1,0 +1,16 @@
+using System;
+
+namespace EventManager
+{
+    public interface ISignalPanel
+    {
+        object Value
+        {
+            get;
+            set;
+        }
+        void SetActionMode();
+        event EventHandler PanelChanged;
+        bool IsValid { get;}
+    }
+}

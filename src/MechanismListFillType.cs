@@ -1,0 +1,11 @@
+using ABB.Robotics.RobotStudio.Environment;
+
+namespace EventManager
+{
+    enum MechanismListFillType
+    {
+        NoOptions,
+        ActiveMechanism,
+        SelectMechanism,
+    }
+}
