@@ -52,7 +52,7 @@ namespace EventManager
         /// Each index must map to the same CollisionEvent that
         /// GetCollisionTypeIndexFromCollisionType returns for it, or a saved type reloads as a
         /// different one. Any index outside 0–2, including -1 with no selection, reads as
-        /// NearMissStart.
+        /// NearMissEnd.
         /// </summary>
         internal CollisionEvent CollisionEvent
         {
@@ -62,8 +62,8 @@ namespace EventManager
                 {
                     case 0: return CollisionEvent.CollisionStart;
                     case 1: return CollisionEvent.CollisionEnd;
-                    case 2: return CollisionEvent.NearMissEnd;
-                    default: return CollisionEvent.NearMissStart;
+                    case 2: return CollisionEvent.NearMissStart;
+                    default: return CollisionEvent.NearMissEnd;
                 }
             }
             set

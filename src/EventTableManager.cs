@@ -99,6 +99,21 @@ namespace EventManager
         }
         #endregion
 
+        #region GetTriggerControlFromChosenTriggerString
+        internal static UserControl GetTriggerControlFromChosenTriggerString(string trigger)
+        {
+            // The case numbers are positions in triggerTypes and must follow its order.
+            switch (Array.IndexOf(triggerTypes, trigger))
+            {
+                case 0: return new IOControl();
+                case 1: return new ConnectionControl();
+                case 2: return new CollisionTrigControl();
+                case 3: return new TimerControl();
+            }
+            return null;
+        }
+        #endregion
+
         #region GetActionControlFromChosenAction
         internal static UserControl GetActionControlFromChosenAction(EventTableAction action)
         {
@@ -165,7 +180,7 @@ namespace EventManager
             {
                 case CollisionEvent.CollisionStart: return 0;
                 case CollisionEvent.CollisionEnd: return 1;
-                case CollisionEvent.NearMissEnd: return 2;
+                case CollisionEvent.NearMissStart: return 2;
                 default: return 3;
             }
         }
@@ -394,6 +409,14 @@ namespace EventManager
             EventTableResource.ACTION_TYPE_POSE,
             EventTableResource.ACTION_TYPE_MOVE,EventTableResource.ACTION_TYPE_SHOW_HIDE_OBJECT,
             EventTableResource.ACTION_TYPE_CAMERA,EventTableResource.ACTION_TYPE_NOTHING
+        };
+
+        /// <summary>
+        /// The order sets the combo box indices used by GetTriggerControlFromChosenTriggerString.
+        /// </summary>
+        internal static string[] triggerTypes = {
+            EventTableResource.TRIGGER_TYPE_IO, EventTableResource.TRIGGER_TYPE_LOGIC,
+            EventTableResource.TRIGGER_TYPE_COLLISION, EventTableResource.TRIGGER_TYPE_TIME
         };
 
         /// <summary>

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using ABB.Robotics.RobotStudio.Stations;
 using ABB.Robotics.RobotStudio.Stations.Forms;
 using ABBInternal.GUISupport;
-using ABB.Robotics.RobotStudio.EnvironmentInternal;
-using ABB.Robotics.RobotStudio.GraphicsInternal;
 using ABB.Robotics.RobotStudio.Environment;
 
 namespace EventManager
@@ -103,8 +101,9 @@ namespace EventManager
         internal void OnApply()
         {
             // Reading Action makes the control write its inputs into the action object. The timer
-            // control also throws here when the action's project is no longer the active one.
-            EventTableAction action = m_actionControl.Action;
+            // control also throws here when the action's project is no longer the active one. With
+            // no action control (a notice control or no action) there is nothing to write.
+            EventTableAction action = m_actionControl?.Action;
         }
 
         protected override void Dispose(bool disposing)

@@ -34,7 +34,7 @@ namespace EventManager
                     m_trigger.TriggerType = "Timer";
                 }
                 // Set the attributes
-                m_trigger.Attributes.Add("Time", numericTextBox1.Value);
+                m_trigger.Attributes["Time"] = numericTextBox1.Value;
 
                 return m_trigger;
             }

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using ABB.Robotics.RobotStudio.Stations;
 using ABB.Robotics.RobotStudio.Stations.Forms;
 using ABBInternal.GUISupport;
-using ABB.Robotics.RobotStudio.EnvironmentInternal;
-using ABB.Robotics.RobotStudio.GraphicsInternal;
 using ABB.Robotics.RobotStudio.Environment;
 using System.Drawing.Drawing2D;
 
