@@ -52,7 +52,7 @@ namespace EventManager
 
         protected RadioButton AddRadioButton(string text, int row, int x)
         {
-            var radioButton = new RadioButton { Text = text, Location = new Point(x, 3 + 27 * row), AutoSize = true };
+            var radioButton = new RadioButton { Text = text, Location = new Point(x, 3 + 27 * row), Size = new Size(85, 21) };
             radioButton.CheckedChanged += CheckFinalize;
             Controls.Add(radioButton);
             return radioButton;

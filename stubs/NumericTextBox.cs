@@ -7,7 +7,7 @@ namespace ABB.Robotics.RobotStudio.Stations.Forms
     /// <summary>A text box for a number kept within MinValue..MaxValue, with its unit beside it.</summary>
     public class NumericTextBox : UserControl
     {
-        private readonly TextBox m_textBox = new TextBox { Dock = DockStyle.Fill };
+        private readonly TextBox m_textBox = new TextBox { Dock = DockStyle.Fill, Text = "0" };
         private readonly Label m_unit = new Label { Dock = DockStyle.Right, Width = 30 };
         private BuiltinQuantity m_quantity;
         private double m_value;
