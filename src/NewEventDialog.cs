@@ -70,7 +70,7 @@ namespace EventManager
 
         private void CheckFinalize(object sender, EventArgs e)
         {
-            buttonFinish.Enabled = m_triggerControl != null && m_triggerControl.AllowFinalizeButtonEnabled
+            buttonFinish.Enabled = m_triggerControl.AllowFinalizeButtonEnabled
                 && (m_actionControl == null || m_actionControl.AllowFinalizeButtonEnabled);
         }
 
