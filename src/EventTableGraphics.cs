@@ -15,15 +15,15 @@ namespace EventManager
             const int textBoxHeight = 24;
 
             Rectangle textBoxRectangle = new Rectangle(0, 0, width, textBoxHeight);
-            SolidBrush myColorTopTextBox = new SolidBrush(UIEnvironment.VisualStyle.GetThemeColor(ThemeColor.RibbonTabTextColor));
-            g.FillRectangle(myColorTopTextBox, textBoxRectangle);
+            SolidBrush topTextBoxBrush = new SolidBrush(UIEnvironment.VisualStyle.GetThemeColor(ThemeColor.RibbonTabTextColor));
+            g.FillRectangle(topTextBoxBrush, textBoxRectangle);
 
             Font textFont = new Font("Arial", 14, FontStyle.Bold);
             g.DrawString(topText, textFont, ThemeColors.TextBrush, textBoxRectangle, stringFormat);
             g.DrawLine(ThemeColors.BorderPen, 0, textBoxHeight, width, textBoxHeight);
             // The brush and font are created on every call, so they are disposed here. The theme
             // brush and pen are not created here.
-            myColorTopTextBox.Dispose();
+            topTextBoxBrush.Dispose();
             textFont.Dispose();
         }
     }

@@ -14,7 +14,7 @@ namespace EventManager
     {
         private EventTableTriggerCustom m_trigger;
         private System.ComponentModel.IContainer components;
-        private ABB.Robotics.RobotStudio.Stations.Forms.NumericTextBox numericTextBox1;
+        private ABB.Robotics.RobotStudio.Stations.Forms.NumericTextBox numericTextBoxTime;
 		public TimerControl()
         {
             InitializeComponent();
@@ -34,7 +34,7 @@ namespace EventManager
                     m_trigger.TriggerType = "Timer";
                 }
                 // Set the attributes
-                m_trigger.Attributes["Time"] = numericTextBox1.Value;
+                m_trigger.Attributes["Time"] = numericTextBoxTime.Value;
 
                 return m_trigger;
             }
@@ -44,7 +44,7 @@ namespace EventManager
                 if (m_trigger != null)
                 {
                     // The attribute is unboxed as double, so "Time" must hold a boxed double.
-                    numericTextBox1.Value = (double)m_trigger.Attributes["Time"];
+                    numericTextBoxTime.Value = (double)m_trigger.Attributes["Time"];
                 }
             }
         }
@@ -67,7 +67,7 @@ namespace EventManager
 
         #endregion
 
-        private void numericTextBox1_ValueChanged(object sender, EventArgs e)
+        private void numericTextBoxTime_ValueChanged(object sender, EventArgs e)
         {
             if (this.SetFinalizeButtonEnabled != null)
             {
@@ -90,29 +90,29 @@ namespace EventManager
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TimerControl));
-            this.numericTextBox1 = new ABB.Robotics.RobotStudio.Stations.Forms.NumericTextBox();
+            this.numericTextBoxTime = new ABB.Robotics.RobotStudio.Stations.Forms.NumericTextBox();
             this.SuspendLayout();
             // 
-            // numericTextBox1
+            // numericTextBoxTime
             // 
-            this.numericTextBox1.ErrorProviderControl = null;
-            resources.ApplyResources(this.numericTextBox1, "numericTextBox1");
-            this.numericTextBox1.MaxValue = 1000000000D;
-            this.numericTextBox1.MinValue = 0D;
-            this.numericTextBox1.Name = "numericTextBox1";
-            this.numericTextBox1.Quantity = ABB.Robotics.RobotStudio.BuiltinQuantity.Time;
-            this.numericTextBox1.ReadOnly = false;
-            this.numericTextBox1.ShowLabel = true;
-            this.numericTextBox1.StepSize = 1D;
-            this.numericTextBox1.UserEdited = false;
-            this.numericTextBox1.Value = 0D;
-            this.numericTextBox1.ValueChanged += new System.EventHandler(this.numericTextBox1_ValueChanged);
+            this.numericTextBoxTime.ErrorProviderControl = null;
+            resources.ApplyResources(this.numericTextBoxTime, "numericTextBoxTime");
+            this.numericTextBoxTime.MaxValue = 1000000000D;
+            this.numericTextBoxTime.MinValue = 0D;
+            this.numericTextBoxTime.Name = "numericTextBoxTime";
+            this.numericTextBoxTime.Quantity = ABB.Robotics.RobotStudio.BuiltinQuantity.Time;
+            this.numericTextBoxTime.ReadOnly = false;
+            this.numericTextBoxTime.ShowLabel = true;
+            this.numericTextBoxTime.StepSize = 1D;
+            this.numericTextBoxTime.UserEdited = false;
+            this.numericTextBoxTime.Value = 0D;
+            this.numericTextBoxTime.ValueChanged += new System.EventHandler(this.numericTextBoxTime_ValueChanged);
             // 
             // TimerControl
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.numericTextBox1);
+            this.Controls.Add(this.numericTextBoxTime);
             this.Name = "TimerControl";
             this.ResumeLayout(false);
 

@@ -69,7 +69,7 @@ namespace EventManager.Tests
             var trigger = new EventTableTriggerCustom { TriggerType = "Timer" };
             trigger.Attributes["Time"] = 2.0;
             Open(AddEntry(trigger));
-            NumericTextBox time = Get<NumericTextBox>(TriggerControl<TimerControl>(), "numericTextBox1");
+            NumericTextBox time = Get<NumericTextBox>(TriggerControl<TimerControl>(), "numericTextBoxTime");
             Assert.Equal(2.0, time.Value);
 
             time.Value = 5;
