@@ -159,12 +159,12 @@ namespace EventManager
             {
                 return EventTableResource.TRIGGER_TYPE_LOGIC;
             }
-            var ct = eventTableTrigger as EventTableTriggerCustom;
-            if (ct != null)
+            var customTrigger = eventTableTrigger as EventTableTriggerCustom;
+            if (customTrigger != null)
             {
                 // Custom triggers are matched by their TriggerType string. Only "Timer" has a name
                 // here; others fall through to UNKNOWN.
-                switch (ct.TriggerType)
+                switch (customTrigger.TriggerType)
                 {
                     case "Timer": return EventTableResource.TRIGGER_TYPE_TIME;
                 }
