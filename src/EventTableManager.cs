@@ -266,7 +266,7 @@ namespace EventManager
                 {
                     child = EventTableResource.FIND_CLOSEST_OBJECT;
                 }
-                else if (IsValid(actionAttach.AttachmentChild as ProjectObject))
+                else if (IsValid(actionAttach.AttachmentChild))
                 {
                     child = actionAttach.AttachmentChild.ToString();
                 }
@@ -288,7 +288,7 @@ namespace EventManager
 
                 // A detach whose child is missing or not in the station is shown as applying to
                 // any object, for example "P <- any object".
-                string child = IsValid(actionDetach.AttachmentChild as ProjectObject) ? actionDetach.AttachmentChild.ToString() : EventTableResource.ANY_OBJECT;
+                string child = IsValid(actionDetach.AttachmentChild) ? actionDetach.AttachmentChild.ToString() : EventTableResource.ANY_OBJECT;
 
                 return $"{actionDetach.AttachmentParent.Name} <- {child}";
             }
