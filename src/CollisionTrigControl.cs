@@ -68,8 +68,7 @@ namespace EventManager
             }
             set
             {
-                int index = EventTableManager.GetCollisionTypeIndexFromCollisionType(value);
-                comboBoxCollisionType.SelectedIndex = index;
+                comboBoxCollisionType.SelectedIndex = EventTableManager.GetCollisionTypeIndexFromCollisionType(value);
             }
         }
         #endregion

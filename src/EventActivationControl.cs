@@ -45,8 +45,7 @@ namespace EventManager
             }
             set
             {
-                int index = EventTableManager.GetActivationTypeIndexFromActivation(value);
-                comboBoxActivation.SelectedIndex = index;
+                comboBoxActivation.SelectedIndex = EventTableManager.GetActivationTypeIndexFromActivation(value);
             }
         }
         #endregion

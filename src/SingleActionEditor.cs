@@ -39,16 +39,15 @@ namespace EventManager
                     m_actionControl = null;
                 }
 
-                System.Windows.Forms.UserControl control = value;
-                if (control == null)
+                if (value == null)
                 {
                     return;
                 }
-                this.Controls.Add(control);
-                control.Dock = DockStyle.Fill;
+                this.Controls.Add(value);
+                value.Dock = DockStyle.Fill;
                 // A control that does not implement IEventTableActionControl leaves this null, so
                 // Action is ignored and AllowApplyButton returns true.
-                m_actionControl = control as IEventTableActionControl;
+                m_actionControl = value as IEventTableActionControl;
             }
         }
 

@@ -85,8 +85,7 @@ namespace EventManager
                 }
                 else if (m_entry.EventTableTrigger is EventTableTriggerCustom)
                 {
-                    string type = (m_entry.EventTableTrigger as EventTableTriggerCustom).TriggerType;
-                    switch (type)
+                    switch ((m_entry.EventTableTrigger as EventTableTriggerCustom).TriggerType)
                     {
                         case "Timer":
                             trigger = new TimerControl();
@@ -107,9 +106,8 @@ namespace EventManager
                 ApplyButtonEnable(this, new EventTableFinalizeButtonEventArgs(m_triggerControl.AllowFinalizeButtonEnabled));
                 // Set the event handler for the new control
                 m_triggerControl.SetFinalizeButtonEnabled += new EventHandler<EventTableFinalizeButtonEventArgs>(m_triggerControl_SetFinalizeButtonEnabled);
-                string triggerTitle = m_triggerControl.Title;
                 // TRIGGER_EXT takes the trigger control's title as its format argument.
-                m_titleText = string.Format(EventTableResource.TRIGGER_EXT, triggerTitle);
+                m_titleText = string.Format(EventTableResource.TRIGGER_EXT, m_triggerControl.Title);
                 this.Invalidate(false);
             }
         }
