@@ -59,7 +59,8 @@ namespace EventManager
                 {
                     return;
                 }
-                // Only Off is set, because radio buttons in one group uncheck each other.
+                // Both are set: unchecking one radio button does not check the other.
+                this.radioButtonTimerOn.Checked = m_action.TimerEnabled;
                 this.radioButtonTimerOff.Checked = !m_action.TimerEnabled;
             }
         }

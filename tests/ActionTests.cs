@@ -100,6 +100,17 @@ namespace EventManager.Tests
         }
 
         [Fact]
+        public void TimerActionLoadedAfterAnOffOneStaysOn()
+        {
+            var on = new EventTableActionTimer { TimerEnabled = true };
+            Open(AddEntry(new EventTableActionTimer { TimerEnabled = false }, on));
+            Get<SingleActionEditor>(Window, "singleActionEditor").Action = on;
+            EditComment("reloaded");
+            Assert.Equal(string.Empty, Apply());
+            Assert.True(on.TimerEnabled);
+        }
+
+        [Fact]
         public void CameraIsChosenAndShownUntilRemoved()
         {
             var action = new EventTableActionCustom { ActionType = "Camera" };
