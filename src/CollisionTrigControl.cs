@@ -134,6 +134,7 @@ namespace EventManager
                 {
                     // Sets this control's data from the values of the input trigger
                     CollisionEvent = m_triggerColl.CollisionEventType;
+                    m_createMode = false;
                 }
                 else
                 {
@@ -167,9 +168,12 @@ namespace EventManager
                     }
                 }
 
-                // These items go after the item the designer loaded from resources, which is not a
-                // CollisionSet. Index 0 is that item, so SelectedCollisionSet reads null and
-                // finalizing stays disabled until the user picks a real set.
+                // The list starts again from the item the designer loads from resources, which is
+                // not a CollisionSet, and the sets go after it. Index 0 is that item, so
+                // SelectedCollisionSet reads null and finalizing stays disabled until the user picks
+                // a real set.
+                comboBoxCollisionSet.Items.Clear();
+                comboBoxCollisionSet.Items.Add(new ComponentResourceManager(typeof(CollisionTrigControl)).GetString("comboBoxCollisionSet.Items"));
                 comboBoxCollisionSet.Items.AddRange(station.CollisionSets.ToArray());
                 comboBoxCollisionSet.SelectedIndex = 0;
             }
