@@ -29,6 +29,11 @@ namespace EventManager
         {
             set
             {
+                // Disposing the old control also removes it and releases its handle.
+                if (Controls.Count > 0)
+                {
+                    Controls[0].Dispose();
+                }
                 Controls.Clear();
 
                 if (m_actionControl != null)
@@ -67,6 +72,8 @@ namespace EventManager
                     // changes the control makes while loading the action are not passed on as
                     // Valid.
                     ValidFromStart(this, new EventTableFinalizeButtonEventArgs(m_actionControl.AllowFinalizeButtonEnabled));
+                    // Unhooked first, so setting Action again on the same control hooks it once.
+                    m_actionControl.SetFinalizeButtonEnabled -= new EventHandler<EventTableFinalizeButtonEventArgs>(m_actionControl_SetFinalizeButtonEnabled);
                     m_actionControl.SetFinalizeButtonEnabled += new EventHandler<EventTableFinalizeButtonEventArgs>(m_actionControl_SetFinalizeButtonEnabled);
                 }
             }

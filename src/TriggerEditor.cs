@@ -44,12 +44,14 @@ namespace EventManager
         {
             set
             {
-                // The old trigger control is removed and unhooked before the new entry is loaded.
+                // The old trigger control is removed, unhooked and disposed before the new entry is
+                // loaded.
                 panelTrigger.Controls.Clear();
                 if (m_triggerControl != null)
                 {
                     // Remove the event handler from the old control
                     m_triggerControl.SetFinalizeButtonEnabled -= new EventHandler<EventTableFinalizeButtonEventArgs>(m_triggerControl_SetFinalizeButtonEnabled);
+                    ((Control)m_triggerControl).Dispose();
                     m_triggerControl = null;
                 }
 
